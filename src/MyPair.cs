@@ -17,3 +17,18 @@ public static class MyPair
         return pair;
     }
 }
+
+/// <summary>
+/// Two values held together, as the level generator's breadth-first search queues grid cells.
+/// </summary>
+public class MyPair<T1, T2>
+{
+    public T1 First { get; set; }
+    public T2 Second { get; set; }
+
+    public MyPair(T1 first, T2 second)
+    {
+        First = first;
+        Second = second;
+    }
+}

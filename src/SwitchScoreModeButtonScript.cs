@@ -75,6 +75,9 @@ public class SwitchScoreModeButtonScript : ButtonScript {
         // moves to infinite.
         gameObject.transform.FindChild("Label").GetComponent<SpriteRenderer>().sprite = infiniteModeLabelSprite;
 		highScoresModeLabel.GetComponent<TextMesh>().text = modeLabelClassic;
+		highScoresNamesList.GetComponent<TextMesh>().text = gameManager.GetComponent<GameManagerScript>().getHighScoresNamesAsString(GameManagerScript.GAMEMODE_CLASSIC);
+        highScoresLevelsList.GetComponent<TextMesh>().text = gameManager.GetComponent<GameManagerScript>().getHighScoresLevelsAsString(GameManagerScript.GAMEMODE_CLASSIC);
+        highScoresValuesList.GetComponent<TextMesh>().text = gameManager.GetComponent<GameManagerScript>().getHighScoresValuesAsString(GameManagerScript.GAMEMODE_CLASSIC);
 	
     }
 
