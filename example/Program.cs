@@ -33,6 +33,8 @@ public static class Program
             else if (w[0] == "gamepad" && w.Length > 1) Host.Gamepad(w[1] == "on");
             else if (Enum.TryParse(w[0], true, out KeyCode key)) Host.Key(key, n);
             else { Console.WriteLine("unknown command: " + line); continue; }
+            // one frame more, so that a window opened by the command has started before it is shown
+            if (w[0] != "wait" && w[0] != "gamepad" && !Host.quitRequested) Host.Frame();
             Console.Write(Host.Picture());
         }
         Host.Quit();

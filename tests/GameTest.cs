@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,4 +44,27 @@ public abstract class GameTest : IDisposable
     protected static void PressOK() { Click("OKButton"); Host.Frame(); }
 
     protected static GameObject[] Bricks { get { return GameObject.FindGameObjectsWithTag("Brick"); } }
+
+    protected static BallScript Ball { get { return GameObject.FindGameObjectsWithTag("Ball").Select(b => b.GetComponent<BallScript>()).First(b => b.isAlive()); } }
+
+    protected static BrickScript BrickAt(int x, int y)
+    {
+        return Bricks.Select(b => b.GetComponent<BrickScript>()).FirstOrDefault(b => b.getXCoord() == x && b.getYCoord() == y);
+    }
+
+    /// <summary>Puts the launched ball at a place, heading at an angle (0 is up, 180 down).</summary>
+    protected static BallScript Throw(Vector3 at, float angle)
+    {
+        BallScript ball = Ball;
+        ball.transform.position = at;
+        ball.transform.rotation = Quaternion.Euler(0, 0, angle);
+        return ball;
+    }
+
+    protected static void PickUp(int powerupType)
+    {
+        GameObject p = UnityEngine.Object.Instantiate(Manager.powerup, Paddle.transform.position, Quaternion.identity) as GameObject;
+        p.GetComponent<PowerupScript>().setPowerupData(powerupType, 1.75f);
+        Host.Frames(2);
+    }
 }

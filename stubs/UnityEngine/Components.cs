@@ -69,10 +69,8 @@ namespace UnityEngine
     public static class AudioListener
     {
         static float vol = 1f;
-        static bool paused;
         public static float volume { get { return vol; } set { vol = value; AudioSource.Note("volume " + value.ToString("0.0")); } }
-        public static bool pause { get { return paused; } set { paused = value; AudioSource.Note(value ? "audio paused" : "audio resumed"); } }
-        internal static void Reset() { vol = 1f; paused = false; }
+        internal static void Reset() { vol = 1f; }
     }
 
     public static class Handheld

@@ -78,7 +78,7 @@ namespace UnityEngine
             guiLabels.Clear();
             Event.current = new Event();
             if (Input.pressed.Count > 0) { Event.current.isKey = true; Event.current.keyCode = Input.pressed.First(); }
-            foreach (var mb in Behaviours()) if (mb.awoken && Alive(mb)) Call(mb, "OnGUI");
+            foreach (var mb in Behaviours()) if (mb.started && Alive(mb)) Call(mb, "OnGUI");
             frameLabels = new List<string>(guiLabels);
             Input.typed = "";
             foreach (var o in pendingDestroy.ToArray()) DestroyNow(o);
@@ -112,7 +112,7 @@ namespace UnityEngine
             for (int i = 0; i < n && !quitRequested; i++)
             {
                 Input.touches.Clear();
-                Input.touches.Add(new Touch { fingerId = 0, position = new Vector2(x, y), phase = i == 0 ? TouchPhase.Began : i == n - 1 ? TouchPhase.Ended : TouchPhase.Stationary });
+                Input.touches.Add(new Touch { position = new Vector2(x, y), phase = i == 0 ? TouchPhase.Began : i == n - 1 ? TouchPhase.Ended : TouchPhase.Stationary });
                 Frame();
             }
             Input.touches.Clear();

@@ -103,8 +103,6 @@ namespace UnityEngine
 
         public bool CompareTag(string t) { return tag == t; }
 
-        public void SendMessage(string methodName, object value) { Host.Send(this, methodName, value); }
-
         public static GameObject FindGameObjectWithTag(string t)
         {
             foreach (var go in Host.objects) if (go && go.tag == t) return go;
@@ -160,11 +158,7 @@ namespace UnityEngine
         public Transform transform { get { return gameObject.transform; } }
         public Renderer renderer { get { return gameObject.renderer; } }
         public Rigidbody2D rigidbody2D { get { return gameObject.rigidbody2D; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() where T : class { return gameObject.GetComponentsInChildren<T>(); }
-        public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 
         /// <summary>Engine components copy all their state; scripts copy their public fields.</summary>
         internal virtual Component CloneComponent() { return (Component)MemberwiseClone(); }
