@@ -250,11 +250,6 @@ public class GameManagerScript : MonoBehaviour {
 		return score;
 	}
 
-	public int getCurrentLevel()
-	{
-		return currentLevel;
-	}
-
 	public void doVibration()
 	{
 		if(vibration)
@@ -422,11 +417,6 @@ public class GameManagerScript : MonoBehaviour {
 		applyVolume();
 	}
 
-	public int getVolumeLevel()
-	{
-		return volumeLevel;
-	}
-
 	private void applyVolume()
 	{
 		AudioListener.volume = muted ? 0.0f : volumeLevel / (float)maxVolume;
@@ -440,11 +430,6 @@ public class GameManagerScript : MonoBehaviour {
 		{
 			thePaddle.GetComponent<PaddleParentScript>().adjustPaddleSpeedFromOptions(paddleSpeedLevel);
 		}
-	}
-
-	public int getPaddleSpeedLevel()
-	{
-		return paddleSpeedLevel;
 	}
 
 	public bool getVibrationState()

@@ -106,15 +106,15 @@ public class MenuTests : GameTest
         Restart("mainMenu");
         GameManagerScript manager = Manager;
         Assert.True(manager.getMuteState());
-        Assert.Equal(8, manager.getVolumeLevel());
         Assert.Equal(GameManagerScript.INPUT_TOUCH, manager.getInputMode());
-        Assert.Equal(2, manager.getPaddleSpeedLevel());
         Assert.False(manager.getVibrationState());
         Assert.Equal("Annabell", manager.getPlayerName());
         Click("OptionsButton");
         Click("SoundButton");
         Host.Frame();
         Assert.Contains("MuteButton/Label: muted", Screen);
+        Click("MuteButton");
+        Assert.Equal(0.8f, AudioListener.volume, 3);
 
         Manager.setInputMode(GameManagerScript.INPUT_KEYBOARD);
         NewGame();
@@ -129,22 +129,28 @@ public class MenuTests : GameTest
     [Fact]
     public void VolumeAndPaddleSpeedStayInTheirBoundsAndMuteWins()
     {
-        Restart("mainMenu");
+        NewGame();
+        PressOK();
         GameManagerScript manager = Manager;
         manager.changeVolumeBy(5);
-        Assert.Equal(10, manager.getVolumeLevel());
+        Assert.Equal(1f, AudioListener.volume, 3);
         manager.changeVolumeBy(-14);
-        Assert.Equal(0, manager.getVolumeLevel());
+        Assert.Equal(0f, AudioListener.volume);
         manager.changeVolumeBy(3);
         manager.muteSound();
         manager.changeVolumeBy(2);
         Assert.Equal(0f, AudioListener.volume);
         manager.unMuteSound();
         Assert.Equal(0.5f, AudioListener.volume, 3);
+
+        Host.Key(KeyCode.Space, 1);
+        Throw(new Vector3(0, -2, 0), 90);
         manager.changePaddleSpeedBy(9);
-        Assert.Equal(3, manager.getPaddleSpeedLevel());
+        Host.Key(KeyCode.RightArrow, 10);
+        Assert.Equal(1.25f, Paddle.transform.position.x, 3);
         manager.changePaddleSpeedBy(-9);
-        Assert.Equal(-1, manager.getPaddleSpeedLevel());
+        Host.Key(KeyCode.LeftArrow, 10);
+        Assert.Equal(1.0f, Paddle.transform.position.x, 3);
     }
 
     static void EndGameWithScore(int score, string mode)

@@ -80,7 +80,6 @@ public class PlayTests : GameTest
         int breakable = Mason().getBrickGrid().Sum(row => row.Count(c => c != '0' && c != 'M'));
         ClearBricks();
         Assert.Contains("Level 2", Screen);
-        Assert.Equal(2, Manager.getCurrentLevel());
         Assert.True(Manager.getScore() >= before + 300 + 299);
         Assert.Equal(1, Paddle.doesPaddleHaveBall());
         Assert.True(breakable > 0);
@@ -92,7 +91,7 @@ public class PlayTests : GameTest
         StartLevel();
         string[] first = Mason().getBrickGrid();
         for (int level = 1; level <= 5; level++) { Host.Key(KeyCode.Space, 1); ClearBricks(); PressOK(); }
-        Assert.Equal(6, Manager.getCurrentLevel());
+        Assert.Contains("\n  Level\n  6\n", Screen);
         Assert.Equal(1, Manager.getClassicPlaythroughCount());
         Assert.Equal(first, Mason().getBrickGrid());
     }
@@ -102,7 +101,7 @@ public class PlayTests : GameTest
     {
         StartLevel("InfiniteButton");
         for (int level = 1; level <= 5; level++) { Host.Key(KeyCode.Space, 1); ClearBricks(); PressOK(); }
-        Assert.Equal(6, Manager.getCurrentLevel());
+        Assert.Contains("\n  Level\n  6\n", Screen);
         Assert.Equal(0, Manager.getClassicPlaythroughCount());
         Assert.NotEmpty(Bricks);
     }
