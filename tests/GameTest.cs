@@ -13,7 +13,12 @@ public abstract class GameTest : IDisposable
 
     protected GameTest() { Scenes.Setup(prefsFile); }
 
-    public void Dispose() { File.Delete(prefsFile); }
+    /// <summary>A script's exception or error is only logged, so each test also fails on one.</summary>
+    public void Dispose()
+    {
+        File.Delete(prefsFile);
+        Assert.DoesNotContain(Host.log, line => line.StartsWith("Exception") || line.StartsWith("Error"));
+    }
 
     /// <summary>Starts the program again on the same PlayerPrefs file, as a player would.</summary>
     protected void Restart(string scene = null)

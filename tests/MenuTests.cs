@@ -22,6 +22,7 @@ public class MenuTests : GameTest
         Assert.True(Selected("NewGameButton"));
         Host.Key(KeyCode.Return, 1);
         Assert.Contains("Game type", Screen);
+        Assert.Contains("sound: button click", Host.played);
         Host.Key(KeyCode.DownArrow, 1);
         Host.Key(KeyCode.Return, 1);
         Host.Frame();

@@ -62,6 +62,7 @@ public class PlayTests : GameTest
         Throw(new Vector3(0, -7.9f, 0), 180);
         Host.Frames(3);
         Assert.Equal(2, Paddle.getLivesLeft());
+        Assert.Contains("vibrate", Host.played);
         Assert.Contains("Try again", Screen);
         Assert.True(GUIManager.isPaused());
         Click("TryAgainButton");
