@@ -26,7 +26,6 @@ namespace UnityEngine
 
         /// <summary>Every line that Debug printed, and every exception a script threw.</summary>
         public static readonly List<string> log = new List<string>();
-        public static int exceptions;
         public static bool quitRequested;
         /// <summary>A line for each sound played and each stand-in device call.</summary>
         public static readonly List<string> played = new List<string>();
@@ -36,7 +35,7 @@ namespace UnityEngine
         {
             objects.Clear(); pendingDestroy.Clear(); scenes.Clear(); sceneOrder.Clear(); overlapping.Clear();
             log.Clear(); played.Clear(); guiLabels.Clear(); frameLabels.Clear();
-            exceptions = 0; frame = 0; quitRequested = false; pendingScene = null; loadedScene = ""; clickTarget = null;
+            frame = 0; quitRequested = false; pendingScene = null; loadedScene = ""; clickTarget = null;
             Time.timeScale = 1; Time.time = 0; AudioListener.Reset();
             Input.Clear(); Input.joysticks = new string[0];
             PlayerPrefs.Open(playerPrefsFile);
@@ -47,11 +46,9 @@ namespace UnityEngine
         /// <summary>Runs a builder as the editor would: fields are set before any Awake, which runs after.</summary>
         public static void Build(Action make)
         {
-            bool was = building;
             building = true;
             make();
-            building = was;
-            if (was) return;
+            building = false;
             foreach (var go in objects.ToArray())
                 foreach (var c in go.components.ToArray()) if (c is MonoBehaviour mb && go) mb.Awaken();
         }
@@ -163,7 +160,6 @@ namespace UnityEngine
             try { m.Invoke(mb, args); }
             catch (TargetInvocationException e)
             {
-                exceptions++;
                 string line = "Exception in " + mb.GetType().Name + "." + methodName + ": " + e.InnerException;
                 log.Add(line);
                 Console.WriteLine(line);

@@ -55,7 +55,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -64,7 +63,7 @@ namespace UnityEngine
             if (!isPrefab) Host.objects.Add(this);
         }
 
-        public bool activeInHierarchy { get { return !destroyed && !isPrefab; } }
+        internal bool activeInHierarchy { get { return !destroyed && !isPrefab; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
         public GameObject gameObject { get { return this; } }
