@@ -1,6 +1,7 @@
 // Example host, in place of the Unity player: it sets up the scenes (Scenes.cs), loads the one
-// named on the command line (default "mainMenu"), then reads commands from standard input, one
-// a line, runs the frames on the Unity stand-in and prints the screen after each.
+// named on the command line (default "mainMenu"; "gamepad" after it connects a gamepad first),
+// then reads commands from standard input, one a line, runs the frames on the Unity stand-in and
+// prints the screen after each.
 //   <Key> [N]          hold a key (Space, LeftArrow, Return, Escape, JoystickButton0...) N frames
 //   wait N             run N frames
 //   click <object>     click the object of that name (OnMouseDown)
@@ -16,6 +17,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Scenes.Setup(null);
+        if (args.Length > 1 && args[1] == "gamepad") Host.Gamepad(true);
         Host.LoadFirst(args.Length > 0 ? args[0] : "mainMenu");
         Host.Frame();
         Console.Write(Host.Picture());

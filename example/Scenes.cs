@@ -247,8 +247,8 @@ public static class Scenes
         GameplayWindows(gui);
         Obj("TouchControlHandler", "TouchControlHandler", 0, 0).AddComponent<TouchControlScript>();
 
-        Body(Obj("LeftWall", "Barrier", -7.25f, 0), 0.5f, 17, false);
-        Body(Obj("RightWall", "Barrier", 7.25f, 0), 0.5f, 17, false);
+        Body(Obj("LeftWall", "Barrier", -6.75f, 0), 0.5f, 17, false);
+        Body(Obj("RightWall", "Barrier", 6.75f, 0), 0.5f, 17, false);
         Body(Obj("TopWall", "Barrier", 0, 7.5f), 15, 0.5f, false);
 
         var arrow = Obj("LaunchArrow", "Untagged", 0, 0);
@@ -264,10 +264,10 @@ public static class Scenes
         paddle.AddComponent<AudioSource>();
         var regular = Obj("RegularPaddle", "RegularPaddle", 0, PaddleParentScript.paddleYPosition, paddle);
         Art(regular, "= paddle");
-        Body(regular, 2, 0.4f, false);
+        Body(regular, 2.9f, 0.4f, false);
         var longPaddle = Obj("LongPaddle", "LongPaddle", 0, PaddleParentScript.paddleYPosition, paddle);
         Art(longPaddle, "= long paddle", false);
-        Body(longPaddle, 3.2f, 0.4f, false);
+        Body(longPaddle, 4.1f, 0.4f, false);
         longPaddle.GetComponent<BoxCollider2D>().enabled = false;
         Art(Obj("PaddleHardpoints", "PaddleHardpoints", 0, PaddleParentScript.paddleYPosition + 0.3f, paddle), null, false);
         var p = paddle.AddComponent<PaddleParentScript>();

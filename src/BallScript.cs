@@ -150,6 +150,8 @@ public class BallScript : MonoBehaviour {
 	public void killBall()
 	{
 		alive = false;
+		// no longer found by tag from now on, as the end-of-frame Destroy comes too late for that
+		gameObject.tag = "Untagged";
 		Destroy(gameObject);
 	}
 

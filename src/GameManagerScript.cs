@@ -549,7 +549,7 @@ public class GameManagerScript : MonoBehaviour {
 		score = PlayerPrefs.GetInt("SG_Score");
 		classicPlaythroughCount = PlayerPrefs.GetInt("SG_Playthrough");
 		levelClock = PlayerPrefs.GetFloat("SG_Clock");
-		levelClockRunning = false;
+		levelClockRunning = PlayerPrefs.GetInt("SG_HasBall") != 1;
 
 		string bricks = PlayerPrefs.GetString("SG_Bricks");
 		byte[] brickBytes = new byte[bricks.Length];

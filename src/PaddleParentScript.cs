@@ -171,13 +171,6 @@ public class PaddleParentScript : MonoBehaviour
 		currentLaunchAngleIndex = defaultLaunchDirectionIndex;	
 		launchDirection = launchAngles[currentLaunchAngleIndex];	
 		myLaunchArrow = Instantiate(launchArrow, new Vector3(transform.position.x, launchArrowYPosition, transform.position.z), transform.rotation) as GameObject;
-	}
-	
-	// Use this for initialization
-	void Start () 
-	{
-		movementCountdown = movementInterval;
-		laserShotCounter  = laserShotInterval;
 		
 		// set paddle boundarys
 		minXPosition = minXPositionRegular;
@@ -185,6 +178,13 @@ public class PaddleParentScript : MonoBehaviour
 		// set paddle wrap boundarys
 		minWrapXPosition = minWrapXPositionRegular;
 		maxWrapXPosition = maxWrapXPositionRegular;
+	}
+	
+	// Use this for initialization
+	void Start () 
+	{
+		movementCountdown = movementInterval;
+		laserShotCounter  = laserShotInterval;
 	}
 	
 	// Update is called once per frame

@@ -158,7 +158,6 @@ public class PowerupScript : MonoBehaviour {
 		// come from there.
 		myPowerupType = powerupType;
 		timeLeftToHideLabel = timeLeft;
-		this.gameObject.GetComponent<SpriteRenderer>().sprite = labelSprites[myPowerupType];
 		powerupLabel.sprite = labelSprites[myPowerupType];
 	}
 	

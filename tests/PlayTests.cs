@@ -158,8 +158,10 @@ public class PlayTests : GameTest
     {
         StartLevel();
         Host.Key(KeyCode.Space, 1);
+        PickUp(PowerupScript.P_Multi);
+        Throw(Paddle.transform.position, 0);
         PickUp(PowerupScript.P_Bomb);
-        Assert.Equal("* bomb ball", Ball.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("* bomb ball", Assert.Single(GameObject.FindGameObjectsWithTag("Ball")).GetComponent<SpriteRenderer>().sprite.name);
         Throw(BrickAt(2, 3).transform.position + new Vector3(0, -0.6f, 0), 0);
         Host.Frames(3);
         string[] grid = Mason().getBrickGrid();
@@ -198,11 +200,18 @@ public class PlayTests : GameTest
         Assert.Equal(0f, ball.transform.up.x, 3);
         Assert.True(ball.transform.up.y > 0.99f);
         Host.Frames(5);
-        ball = Throw(Paddle.transform.position + new Vector3(1.0f, 0.6f, 0), 180);
+        ball = Throw(Paddle.transform.position + new Vector3(1.45f, 0.6f, 0), 180);
         Host.Frames(3);
         Assert.Equal(60f, Mathf.Atan2(ball.transform.up.x, ball.transform.up.y) * Mathf.Rad2Deg, 0);
         Assert.Equal(-60f, BallScript.getPaddleBounceAngle(3, 1));
         Assert.Equal(30f, BallScript.getPaddleBounceAngle(-0.5f, 1));
+
+        Throw(new Vector3(0, -2, 0), 90);
+        Host.Key(KeyCode.RightArrow, 200);
+        ball = Throw(new Vector3(6.3f, -4, 0), 180);
+        Host.Frames(60);
+        Assert.True(ball.transform.up.y > 0, "a ball down along the side wall meets the paddle pushed to that side");
+        Assert.Equal(3, Paddle.getLivesLeft());
     }
 
     [Fact]

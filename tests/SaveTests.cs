@@ -23,7 +23,7 @@ public class SaveTests : GameTest
         NewGame();
         PressOK();
         Host.Key(KeyCode.Space, 1);
-        PickUp(PowerupScript.P_Laser);
+        PickUp(PowerupScript.P_Long);
         Paddle.setSpeedChangeHitCount(49);
         Throw(BrickAt(3, 5).transform.position + new Vector3(0, -0.6f, 0), 20);
         Host.Frames(3);
@@ -37,10 +37,11 @@ public class SaveTests : GameTest
         int powerupType = powerup.GetComponent<PowerupScript>().getPowerupType(), score = Manager.getScore();
 
         Continue();
+        float clock = PlayerPrefs.GetFloat("SG_Clock");
         Assert.Equal(grid, Find<MasonScript>("Mason").getBrickGrid());
         Assert.Equal(brickY, BrickAt(1, 1).transform.position.y, 3);
         Assert.Equal(1, Paddle.getBrickOffsetSteps());
-        Assert.Equal(1, Paddle.getPowerupState()[PowerupScript.P_Laser]);
+        Assert.Equal(1, Paddle.getPowerupState()[PowerupScript.P_Long]);
         Assert.Equal(50, Paddle.getSpeedChangeHitCount());
         Assert.True(Paddle.inFastMode());
         Assert.Equal(score, Manager.getScore());
@@ -52,10 +53,16 @@ public class SaveTests : GameTest
         GameObject falling = GameObject.FindGameObjectWithTag("Powerup");
         Assert.Equal(powerupType, falling.GetComponent<PowerupScript>().getPowerupType());
         Assert.Equal(powerupAt.y, falling.transform.position.y, 3);
+        Assert.Equal("? powerup", falling.GetComponent<SpriteRenderer>().sprite.name);
 
         PressOK();
         Host.Frames(5);
         Assert.True(Ball.transform.position.y < ballAt.y, "the ball goes on down the way it was heading");
+        Throw(new Vector3(0, -2, 0), 90);
+        Host.Key(KeyCode.LeftArrow, 200);
+        Assert.Equal(-4.4f, Paddle.transform.position.x, 3);
+        Host.Broadcast("OnApplicationPause", true);
+        Assert.InRange(PlayerPrefs.GetFloat("SG_Clock") - clock, 3.4f, 3.5f);
     }
 
     [Fact]
