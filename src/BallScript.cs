@@ -100,6 +100,15 @@ public class BallScript : MonoBehaviour {
 		}
 	}
 
+	// still touching a barrier it bounced off, the paddle may have turned it back toward it
+	void OnTriggerStay2D(Collider2D other)
+	{
+		if(moving && alive && other.gameObject.CompareTag("Barrier"))
+		{
+			bounceOff(other);
+		}
+	}
+
 	/// <summary>
 	/// Straight up at the paddle's centre, turning up to maxBounceAngle toward the struck end.
 	/// The result is a rotation about z, so a positive angle leans left.

@@ -212,6 +212,12 @@ public class PlayTests : GameTest
         Host.Frames(60);
         Assert.True(ball.transform.up.y > 0, "a ball down along the side wall meets the paddle pushed to that side");
         Assert.Equal(3, Paddle.getLivesLeft());
+
+        // still touching the wall it bounced off, the ball is turned back toward it by the paddle's end
+        Paddle.transform.position = new Vector3(-5, PaddleParentScript.paddleYPosition, 0);
+        ball = Throw(new Vector3(-5.6f, -5.7f, 0), 135);
+        Host.Frames(100);
+        Assert.InRange(ball.transform.position.x, -6.5f, 6.5f);
     }
 
     [Fact]

@@ -184,11 +184,11 @@ namespace UnityEngine
                 }
             foreach (var pair in now)
             {
-                if (overlapping.Contains(pair) || overlapping.Contains((pair.Item2, pair.Item1))) continue;
                 var (a, b) = pair;
                 if (Gone(a) || Gone(b)) continue;
-                Send(a.gameObject, "OnTriggerEnter2D", b);
-                if (!Gone(a) && !Gone(b)) Send(b.gameObject, "OnTriggerEnter2D", a);
+                string message = overlapping.Contains(pair) || overlapping.Contains((b, a)) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
+                Send(a.gameObject, message, b);
+                if (!Gone(a) && !Gone(b)) Send(b.gameObject, message, a);
             }
             overlapping = now;
         }
