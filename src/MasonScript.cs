@@ -115,6 +115,7 @@ public class MasonScript : MonoBehaviour
 		if(!levelFile) //check if successful! or correct?
 		{
 			Debug.LogError("Mason:: Error loading file '" + levelName + "'! Did you pass in extension by mistake?");
+			return false;
 		}
 		
 		//get the text set up
@@ -136,7 +137,7 @@ public class MasonScript : MonoBehaviour
 		createLevelFromByteArray(levelBytes);
 
 		
-		// This is always true; a load problem is reported only through the log.
+		// A file that could not be loaded has returned false above, after the log.
 		return returnVal;	
 	}
 	

@@ -783,13 +783,16 @@ public class PaddleParentScript : MonoBehaviour
 		}
 		else if(newPU == PowerupScript.P_Slow)
 		{
+			if(powerups[PowerupScript.P_Slow] == 0)
+			{
+				previousFastMode = fastMode;
+			}
 			powerups[PowerupScript.P_Slow] = 1;
 			
 			// On the first two playthroughs Slow sets the ball speed to normal; from the third on
-			// it sets it to fast. The speed in use just before is kept in previousFastMode so
-			// clearAllPowerups can restore it.
+			// it sets it to fast. The speed in use before the first Slow is kept in previousFastMode
+			// so clearAllPowerups can restore it.
 			int theClassicCount = gameManager.GetComponent<GameManagerScript>().getClassicPlaythroughCount();
-			previousFastMode = fastMode;
 			if(theClassicCount < 2)
 			{
 				fastMode = false;
@@ -1071,19 +1074,27 @@ public class PaddleParentScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Keeps the caller's array as the live state and then replays addPowerup for every set slot.
-	/// Most of those branches call clearAllPowerups, which zeroes this same array during the loop,
-	/// so slots later than a clearing powerup are not replayed. The array must be powerupCount
-	/// long, because the clear loop indexes it up to that count.
+	/// Starts from no powerups and replays addPowerup for every slot set in the caller's array.
+	/// Most of those branches call clearAllPowerups, so a slot that a later clearing powerup
+	/// turned off is replayed once more after it. The array must be powerupCount long, because
+	/// the clear loop indexes the live array up to that count.
 	/// </summary>
 	public void setPowerupState(int[] pu)
 	{
 		// Each replayed addPowerup also plays the pickup sound and spawns a label effect.
-		powerups = pu;
+		powerups = new int[pu.Length];
 		// turn each saved powerup back on
-		for(int i = 0; i < powerups.Length; i++)
+		for(int i = 0; i < pu.Length; i++)
 		{
-			if(powerups[i] == 1)
+			if(pu[i] == 1)
+			{
+				addPowerup(i);
+			}
+		}
+		// a powerup taken after a clearing one with a higher index comes back on after it
+		for(int i = 0; i < pu.Length; i++)
+		{
+			if(pu[i] == 1 && powerups[i] == 0)
 			{
 				addPowerup(i);
 			}

@@ -83,11 +83,11 @@ public class PauseWindowScript : WindowScript {
     }
 
     /// <summary>
-    /// Pauses when focus is gained, not when it is lost.
+    /// Pauses when focus is lost, not when it is gained.
     /// </summary>
     void OnApplicationFocus(bool focusStatus)
     {
-        if (focusStatus)
+        if (!focusStatus)
         {
             pauseTheGame();
         }

@@ -219,10 +219,12 @@ public class WindowScript : MonoBehaviour
         if (buttonToSelect < 0 || buttonToSelect >= buttonSet.Length)
         {
             buttonSet[0].GetComponent<ButtonScript>().selectButton();
+            currentlySelectedTabIndex = 0;
         }
         else
         {
             buttonSet[buttonToSelect].GetComponent<ButtonScript>().selectButton();
+            currentlySelectedTabIndex = buttonToSelect;
         }
     }
 

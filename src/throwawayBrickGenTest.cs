@@ -40,7 +40,7 @@ public class ThrowawayBrickGenTest : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		startTime = Time.time;
+		startTime = Time.realtimeSinceStartup;
 	}
 	
 	// Update is called once per frame
@@ -65,7 +65,7 @@ public class ThrowawayBrickGenTest : MonoBehaviour {
 			
 			// Measured from Start, so this includes the time until this first Update, not only
 			// generation.
-			float elapsedTime = Time.time - startTime;
+			float elapsedTime = Time.realtimeSinceStartup - startTime;
 			Debug.Log("Generated level in " + elapsedTime + "s");
 		}
 		

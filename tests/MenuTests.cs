@@ -19,6 +19,9 @@ public class MenuTests : GameTest
         Assert.True(Selected("NewGameButton"));
         Host.Key(KeyCode.DownArrow, 1);
         Host.Key(KeyCode.UpArrow, 1);
+        Host.Key(KeyCode.DownArrow, 1);
+        GameObject.Find("MainMenu(Clone)").GetComponent<WindowScript>().selectFirstButton();
+        Host.Key(KeyCode.DownArrow, 1);
         Assert.True(Selected("NewGameButton"));
         Host.Key(KeyCode.Return, 1);
         Assert.Contains("Game type", Screen);
@@ -204,6 +207,11 @@ public class MenuTests : GameTest
         Host.Key(KeyCode.Escape, 1);
         Assert.Contains("Paused", Screen);
         Assert.True(GUIManager.isPaused());
+        PauseWindowScript pauseWindow = GameObject.Find("Pause(Clone)").GetComponent<PauseWindowScript>();
+        Host.Broadcast("OnApplicationFocus", true);
+        Assert.False(pauseWindow.isPaused());
+        Host.Broadcast("OnApplicationFocus", false);
+        Assert.True(pauseWindow.isPaused());
         Click("OptionsButton");
         Click("SoundButton");
         Click("DoneButton");

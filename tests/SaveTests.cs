@@ -24,6 +24,7 @@ public class SaveTests : GameTest
         PressOK();
         Host.Key(KeyCode.Space, 1);
         PickUp(PowerupScript.P_Long);
+        PickUp(PowerupScript.P_Flip);
         Paddle.setSpeedChangeHitCount(49);
         Throw(BrickAt(3, 5).transform.position + new Vector3(0, -0.6f, 0), 20);
         Host.Frames(3);
@@ -59,7 +60,7 @@ public class SaveTests : GameTest
         Host.Frames(5);
         Assert.True(Ball.transform.position.y < ballAt.y, "the ball goes on down the way it was heading");
         Throw(new Vector3(0, -2, 0), 90);
-        Host.Key(KeyCode.LeftArrow, 200);
+        Host.Key(KeyCode.RightArrow, 200);
         Assert.Equal(-4.4f, Paddle.transform.position.x, 3);
         Host.Broadcast("OnApplicationPause", true);
         Assert.InRange(PlayerPrefs.GetFloat("SG_Clock") - clock, 3.4f, 3.5f);

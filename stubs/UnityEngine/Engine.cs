@@ -19,6 +19,8 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float time;
+        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
+        static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         public static float deltaTime { get { return timeScale / 60f; } }
     }
 
