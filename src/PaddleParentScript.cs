@@ -1076,27 +1076,23 @@ public class PaddleParentScript : MonoBehaviour
 	/// <summary>
 	/// Starts from no powerups and replays addPowerup for every slot set in the caller's array.
 	/// Most of those branches call clearAllPowerups, so a slot that a later clearing powerup
-	/// turned off is replayed once more after it. The array must be powerupCount long, because
-	/// the clear loop indexes the live array up to that count.
+	/// turned off is replayed once more in a second pass. The array must be powerupCount long,
+	/// because the clear loop indexes the live array up to that count.
 	/// </summary>
 	public void setPowerupState(int[] pu)
 	{
 		// Each replayed addPowerup also plays the pickup sound and spawns a label effect.
 		powerups = new int[pu.Length];
-		// turn each saved powerup back on
-		for(int i = 0; i < pu.Length; i++)
+		// turn each saved powerup back on; the second pass brings back a powerup that was taken
+		// after a clearing one with a higher index
+		for(int pass = 0; pass < 2; pass++)
 		{
-			if(pu[i] == 1)
+			for(int i = 0; i < pu.Length; i++)
 			{
-				addPowerup(i);
-			}
-		}
-		// a powerup taken after a clearing one with a higher index comes back on after it
-		for(int i = 0; i < pu.Length; i++)
-		{
-			if(pu[i] == 1 && powerups[i] == 0)
-			{
-				addPowerup(i);
+				if(pu[i] == 1 && powerups[i] == 0)
+				{
+					addPowerup(i);
+				}
 			}
 		}
 	}
