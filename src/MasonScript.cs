@@ -889,18 +889,18 @@ public class MasonScript : MonoBehaviour
         }
         
         //setup a local queue
-        Queue<MyPair<int,int>> dfsQueue = new Queue<MyPair<int, int>>();
-        dfsQueue.Enqueue(new MyPair<int,int>(checkRow,checkCol));
+        Queue<MyPair<int,int>> bfsQueue = new Queue<MyPair<int, int>>();
+        bfsQueue.Enqueue(new MyPair<int,int>(checkRow,checkCol));
         // Cells are marked visited when enqueued, not when dequeued, so no cell is queued twice.
         visitedArr[checkRow,checkCol] = true;
         
         //traverse the graph
         //if we reach the paddle row, return true
         //if the queue is empty(after processing all visited nodes) return false
-        while(dfsQueue.Count != 0)
+        while(bfsQueue.Count != 0)
         {
             //process the head
-            MyPair<int,int> tNode = dfsQueue.Dequeue();
+            MyPair<int,int> tNode = bfsQueue.Dequeue();
             // Here x is the row and y is the column, the reverse of brickGrid's naming.
             int x = tNode.First;
             int y = tNode.Second;
@@ -919,28 +919,28 @@ public class MasonScript : MonoBehaviour
              //i+y-1
              if(x-1 >= 0 && x-1 < levelRows && !visitedArr[x-1,y] && myGraph[x-1,y] != LVL_BRICKMETAL)
              {
-                 dfsQueue.Enqueue(new MyPair<int, int>(x-1,y));
+                 bfsQueue.Enqueue(new MyPair<int, int>(x-1,y));
                  visitedArr[x-1,y] = true;
              }
              
              //i+y+1
              if(x+1 >= 0 && x+1 < levelRows && !visitedArr[x+1,y] && myGraph[x+1,y] != LVL_BRICKMETAL)
              {
-                 dfsQueue.Enqueue(new MyPair<int, int>(x+1,y));
+                 bfsQueue.Enqueue(new MyPair<int, int>(x+1,y));
                  visitedArr[x+1,y] = true;
              }
              
              //j+x-1
              if(y-1 >= 0 && y-1 < levelColumns && !visitedArr[x,y-1] && myGraph[x,y-1] != LVL_BRICKMETAL)
              {
-                 dfsQueue.Enqueue(new MyPair<int, int>(x,y-1));
+                 bfsQueue.Enqueue(new MyPair<int, int>(x,y-1));
                  visitedArr[x,y-1] = true;
              }
              
              //j+x+1
              if(y+1 >= 0 && y+1 < levelColumns && !visitedArr[x,y+1] && myGraph[x,y+1] != LVL_BRICKMETAL)
              {
-                 dfsQueue.Enqueue(new MyPair<int, int>(x,y+1));
+                 bfsQueue.Enqueue(new MyPair<int, int>(x,y+1));
                  visitedArr[x,y+1] = true;
              }
             

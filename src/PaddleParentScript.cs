@@ -403,10 +403,10 @@ public class PaddleParentScript : MonoBehaviour
 					bool rightLaserShouldMiss = false;
 					// Values 0 and 1 each drop one side, so about 2 shots in 15 come out with a
 					// single beam.
-					int missedOrMissed = Random.Range(0, 15);
-					if(missedOrMissed == 0)
+					int missRoll = Random.Range(0, 15);
+					if(missRoll == 0)
 						leftLaserShouldMiss = true;
-					else if(missedOrMissed == 1)
+					else if(missRoll == 1)
 						rightLaserShouldMiss = true;
 					
 					// pick a random laser sound, and presto

@@ -32,12 +32,12 @@ public class PlayerNameInputScript : MonoBehaviour {
     {
         GUI.skin = mySkin;
 
-        float width = 100.0f;
-        float xPos = Screen.width - (width*2);
-        float yPos = Screen.height / 4f;
+        float margin = 100.0f;
+        float fieldWidth = Screen.width - (margin*2);
+        float fieldHeight = Screen.height / 4f;
 
         // The field holds at most 8 characters; at 800 by 600 it sits at (100, 100) and is 600
         // wide and 150 high.
-        playerName = GUI.TextField(new Rect(width, width, xPos, yPos), playerName, 8);
+        playerName = GUI.TextField(new Rect(margin, margin, fieldWidth, fieldHeight), playerName, 8);
     }
 }

@@ -105,11 +105,11 @@ public class ThrowawayBrickGenTest : MonoBehaviour {
 				int baseChance = Random.Range(0,10);
 				// With Random.Range(0,10): 0..5 try metal (60%), 6..8 regular brick (30%), 9 stays
 				// open (10%).
-				int brickMax = 6;
-				int empytMax = 9;
+				int metalMax = 6;
+				int regularBrickMax = 9;
 	
 				// Place MetalBlocks ----- if block doesn't block path
-				if (baseChance < brickMax) {
+				if (baseChance < metalMax) {
 	
 					// Assign metalBlock to a possible random spot
 					tempLevel[row,col] = (byte)MasonScript.LVL_BRICKMETAL;
@@ -131,7 +131,7 @@ public class ThrowawayBrickGenTest : MonoBehaviour {
 				}
 	
 				// Everything else will be bricks or open space, based off Min/Max Ratios
-				else if (baseChance < empytMax) {
+				else if (baseChance < regularBrickMax) {
 					tempLevel[row,col] = (byte)MasonScript.LVL_BRICKL1P;
 				}
 	
