@@ -28,7 +28,7 @@ public class LevelScoreGUIScript : MonoBehaviour {
     public void setLevelAndScore(int currentLevel, int currentScore)
     {
         //Set level and score
-        gameObject.transform.FindChild("LabelLevel").GetComponent<TextMesh>().text = string.Empty + currentLevel;
-        gameObject.transform.FindChild("LabelScore").GetComponent<TextMesh>().text = string.Empty + currentScore;
+        gameObject.transform.FindChild("LabelLevel").GetComponent<TextMesh>().text = currentLevel.ToString();
+        gameObject.transform.FindChild("LabelScore").GetComponent<TextMesh>().text = currentScore.ToString();
     }
 }

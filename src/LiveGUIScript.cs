@@ -26,7 +26,7 @@ public class LiveGUIScript : MonoBehaviour {
     public void setLivesCount(int lives)
     {
         //Set amount of lives
-        gameObject.transform.FindChild("LabelLives").GetComponent<TextMesh>().text = string.Empty + lives;
+        gameObject.transform.FindChild("LabelLives").GetComponent<TextMesh>().text = lives.ToString();
         //Display different color when close to dying
         if(lives <= 1)
         {

@@ -104,8 +104,6 @@ public class MasonScript : MonoBehaviour
 	//calling createLevelFromByteArray()
 	public bool loadLevel(string levelName)
 	{
-		bool returnVal = true;
-		
 		//read in the file
 		string pre = "LevelData/";
 		
@@ -138,7 +136,7 @@ public class MasonScript : MonoBehaviour
 
 		
 		// A file that could not be loaded has returned false above, after the log.
-		return returnVal;	
+		return true;	
 	}
 	
 	
@@ -304,7 +302,7 @@ public class MasonScript : MonoBehaviour
 				// Characters at or above 91, such as lowercase letters or the 'x' that
 				// convertBrickTypeToLevelChar returns for an unmatched type, land here and take no
 				// grid cell.
-				Debug.LogError("[-->" + i + "Non-Level Char (Newline, etc.)='" + levelBytes[i] + "', ascii=" + (int)levelBytes[i]);
+				Debug.LogError("[-->" + i + "Non-Level Char (Newline, etc.)='" + levelBytes[i] + "', ascii=" + levelBytes[i]);
 			}
 			
 		}
@@ -429,7 +427,7 @@ public class MasonScript : MonoBehaviour
 		BrickScript.eBrickType brickType = brick.GetComponent<BrickScript>().getBrickType();
 		bool hasPowerup = brick.GetComponent<BrickScript>().brickHasPowerup();
 		// 'x' is returned for a brick type none of the branches match.
-		char outputCh = (char)('x');
+		char outputCh = 'x';
 	
 	
 		//if we have a powerup, output 'a' or 'b' and etc.
@@ -784,7 +782,7 @@ public class MasonScript : MonoBehaviour
 		if(Random.value >= chanceToFill)
 		{
 		    // This returns the blank character code as an int, like the brick codes.
-		    return (byte)LVL_BLANKSPACE;
+		    return LVL_BLANKSPACE;
 		}
 		
 		//else actually get a block type

@@ -830,8 +830,7 @@ public class PaddleParentScript : MonoBehaviour
 		clearGunPowerup();
 		destroyAllBallsButOne();
 		
-		GameObject ball;
-		ball = GameObject.FindGameObjectWithTag("Ball");
+		GameObject ball = GameObject.FindGameObjectWithTag("Ball");
 		if(ball)
 		{
 			ball.GetComponent<BallScript>().makeNormal();

@@ -97,8 +97,7 @@ public class PowerupScript : MonoBehaviour {
 		
 		// For powerups destined to be on the right side of the screen, move the label.
 		if ( transform.position.x >= 5 ) {
-			Vector3 tempLabelPosition;
-			tempLabelPosition = gameObject.transform.FindChild("Label").transform.position;
+			Vector3 tempLabelPosition = gameObject.transform.FindChild("Label").transform.position;
 			tempLabelPosition.x -= 3;
 			gameObject.transform.FindChild("Label").transform.position = tempLabelPosition;
 		}
