@@ -719,7 +719,7 @@ public class MasonScript : MonoBehaviour
 		// brick.
 		for(int y = 0; y < levelRows; y++)
 		{
-			for(int x = 0; x < 7; x++)
+			for(int x = 0; x < levelColumns; x++)
 			{
 				byte cChar = byteGrid[y,x];
 		        if(cChar == LVL_BRICKL1 || 

@@ -34,8 +34,8 @@ public class ThrowawayBrickGenTest : MonoBehaviour {
 	
 	// Use this for initialization
 	void Awake () {
-		rowCount = 10;
-		colCount = 7;
+		rowCount = MasonScript.levelRows;
+		colCount = MasonScript.levelColumns;
 	}
 	
 	// Use this for initialization
